@@ -117,6 +117,12 @@ namespace SlideMax
         /// </summary>
         public void leaveSlideShow()
         {
+            // With no show running there is nothing to leave.
+            if (!this.isFullScreenMode)
+            {
+                return;
+            }
+
             // スライドショーの駆動終了
             timer.Change(-1, -1);
 
