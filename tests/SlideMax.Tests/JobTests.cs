@@ -15,11 +15,6 @@ namespace SlideMax.Tests
     /// </summary>
     public class JobTests
     {
-        private static string List(params string[] paths)
-        {
-            return "[SlidePicureList]\n" + string.Concat(paths.Select((path, i) => "picpath" + i.ToString("D5") + "=" + path + "\n"));
-        }
-
         private static bool Any(Bitmap bitmap, Rectangle area, Func<Color, bool> match)
         {
             for (int y = area.Top; y < area.Bottom; y++)

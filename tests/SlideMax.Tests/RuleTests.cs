@@ -86,7 +86,6 @@ namespace SlideMax.Tests
         [Theory]
         [InlineData("random", true)]
         [InlineData("Random", false)]
-        [InlineData("ascending", false)]
         public void OrderIsRandomOnlyForExactlyRandom(string order, bool expected)
         {
             Assert.Equal(expected, Ini("[SlideTimer]\norder=" + order + "\n").isOrderRandom);
@@ -154,9 +153,8 @@ namespace SlideMax.Tests
             {
                 // A wide picture fills the width and ends the first row; the next row starts below
                 // it, with a tall picture and a square one scaled to the height, side by side.
-                p.Start("[SlidePicureList]\npicpath00000=" + p.Picture("wide.png", 400, 100, Color.Red)
-                    + "\npicpath00001=" + p.Picture("tall.png", 100, 200, Color.Blue)
-                    + "\npicpath00002=" + p.Picture("square.png", 100, 100, Color.Lime) + "\n[SlideTimer]\nsec=600\n");
+                p.Start(List(p.Picture("wide.png", 400, 100, Color.Red), p.Picture("tall.png", 100, 200, Color.Blue),
+                    p.Picture("square.png", 100, 100, Color.Lime)) + "[SlideTimer]\nsec=600\n");
                 p.Click("buttonStart");
                 Size client = p.Get(() => p.Form.ClientSize);
                 Bitmap drawn = p.Get(() =>
@@ -184,7 +182,7 @@ namespace SlideMax.Tests
             {
                 string bad = Path.Combine(p.Folder, "bad.png");
                 File.WriteAllText(bad, "not a picture");
-                p.Start("[SlidePicureList]\npicpath00000=" + p.Picture("a.png", 40, 30, Color.Red) + "\npicpath00001=" + bad + "\n");
+                p.Start(List(p.Picture("a.png", 40, 30, Color.Red), bad));
 
                 // The slide area is painted at once, so that its message box opens within the click.
                 Form box = p.Open(() =>

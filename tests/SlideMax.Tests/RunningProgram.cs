@@ -84,6 +84,12 @@ namespace SlideMax.Tests
             }
         }
 
+        /// <summary>The saved picture list of SlideMax.ini.</summary>
+        public static string List(params string[] paths)
+        {
+            return "[SlidePicureList]\n" + string.Concat(paths.Select((path, i) => "picpath" + i.ToString("D5") + "=" + path + "\n"));
+        }
+
         /// <summary>A picture of one colour, saved in the format its extension names.</summary>
         public string Picture(string name, int width, int height, Color color)
         {
@@ -166,14 +172,13 @@ namespace SlideMax.Tests
 
         private static Form WaitForForm(Func<Form, bool> match)
         {
+            // Mono's Form sets shown_raised once its Load has run and it is shown.
+            FieldInfo shown = typeof(Form).GetField("shown_raised", BindingFlags.NonPublic | BindingFlags.Instance);
             for (int i = 0; i < 200; i++)
             {
-                Form found = Application.OpenForms.Cast<Form>()
-                    .FirstOrDefault(f => f.IsHandleCreated && f.Visible && match(f));
+                Form found = Application.OpenForms.Cast<Form>().FirstOrDefault(f => (bool)shown.GetValue(f) && match(f));
                 if (found != null)
                 {
-                    // Lets the window finish loading before the test reads it.
-                    found.Invoke((Action)(() => Application.DoEvents()));
                     return found;
                 }
                 Thread.Sleep(50);
