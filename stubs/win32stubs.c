@@ -89,17 +89,13 @@ int GetPrivateProfileString(const char *section, const char *key, const char *de
     }
     /* The value is cut to the buffer, never inside a UTF-8 character. */
     n = trimmed_length(value, strlen(value));
-    if (size <= 0)
-        n = 0;
-    else if (n > (size_t)size - 1) {
+    if (n > (size_t)size - 1) {
         n = size - 1;
         while (n > 0 && (value[n] & 0xC0) == 0x80)
             n--;
     }
-    if (size > 0) {
-        memcpy(returned, value, n);
-        returned[n] = '\0';
-    }
+    memcpy(returned, value, n);
+    returned[n] = '\0';
     free(text);
     return (int)n;
 }
