@@ -47,14 +47,16 @@ namespace SlideMax.Tests
             Environment.CurrentDirectory = Folder;
         }
 
-        public string Ini { get { return File.ReadAllText(Path.Combine(Folder, "SlideMax.ini")); } }
+        private string IniPath { get { return Path.Combine(Folder, "SlideMax.ini"); } }
+
+        public string Ini { get { return File.ReadAllText(IniPath); } }
 
         /// <summary>Writes SlideMax.ini (when given) and starts the program.</summary>
         public RunningProgram Start(string ini = null)
         {
             if (ini != null)
             {
-                File.WriteAllText(Path.Combine(Folder, "SlideMax.ini"), ini);
+                File.WriteAllText(IniPath, ini);
             }
             ManualResetEvent programEnded = ended = new ManualResetEvent(false);
             windowThreadWork.Add(() =>
@@ -147,7 +149,7 @@ namespace SlideMax.Tests
         /// <summary>The paths in the picture list.</summary>
         public string[] Items()
         {
-            return Get(() => Control<ListBox>("listSlide").Items.Cast<string>().ToArray());
+            return Get(() => Field<ListBox>(Form, "listSlide").Items.Cast<string>().ToArray());
         }
 
         /// <summary>Starts an action that opens a modal window, and returns that window.</summary>
