@@ -153,8 +153,8 @@ namespace SlideMax
         {
             if (null != this.baseWnd)
             {
-                // Each enter and leave call flips this flag once, so calls must stay paired or the
-                // saved state gets overwritten.
+                // Each call flips this flag once. leaveSlideShow returns when no show is running,
+                // so a flip back always follows an enter and restores the state that it saved.
                 if (this.isFullScreenMode)
                 {
                     // 現在フルスクリーンモードならウィンドウモードに設定
