@@ -251,6 +251,7 @@ namespace SlideMax
                         float h = (float)(pictureData.Height * ratio);
 
                         gg.DrawImage(pictureData, xCursor, yCursor, w, h);
+                        pictureData.Dispose();
                         // Images are laid left to right. Once the cursor reaches the right edge,
                         // the next row starts below the tallest image of the row just finished.
                         xCursor += (int)w;
@@ -274,8 +275,6 @@ namespace SlideMax
                                 break;
                             }                           
                         }
-
-                        pictureData.Dispose();
                     }
                     catch (FileNotFoundException )
                     {                  
@@ -284,6 +283,8 @@ namespace SlideMax
                     {
                         // An unreadable image ends the show and reports its path and its position
                         // in the current order.
+                        gg.Dispose();
+                        nextImgData.Dispose();
                         leaveSlideShow();
                         MessageBox.Show(slideProvider.getImagePath(i) + "\r\n" + "Loop=" + i.ToString());
                         return;
@@ -294,6 +295,7 @@ namespace SlideMax
                 // Tiles are drawn into an off-screen bitmap first, and that bitmap is copied to
                 // the screen in one call.
                 e.Graphics.DrawImage(nextImgData, 0, 0);
+                nextImgData.Dispose();
             }
         }
 

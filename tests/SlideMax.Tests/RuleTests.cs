@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -157,7 +158,7 @@ namespace SlideMax.Tests
                     p.Picture("square.png", 100, 100, Color.Lime)) + "[SlideTimer]\nsec=600\n");
                 p.Click("buttonStart");
                 Size client = p.Get(() => p.Form.ClientSize);
-                Bitmap drawn = p.Get(() =>
+                Func<Bitmap> paint = () => p.Get(() =>
                 {
                     Bitmap bitmap = new Bitmap(client.Width, client.Height);
                     using (Graphics g = Graphics.FromImage(bitmap))
@@ -166,12 +167,21 @@ namespace SlideMax.Tests
                     }
                     return bitmap;
                 });
+                Bitmap drawn = paint();
 
                 int row = client.Width / 4, height = client.Height;
                 Assert.Equal(Color.Red.ToArgb(), drawn.GetPixel(client.Width / 2, row / 2).ToArgb());
                 Assert.Equal(Color.Blue.ToArgb(), drawn.GetPixel(height / 4, row + 10).ToArgb());
                 Assert.Equal(Color.Lime.ToArgb(), drawn.GetPixel(height * 3 / 4, row + 10).ToArgb());
                 Assert.NotEqual(Color.Red.ToArgb(), drawn.GetPixel(client.Width / 2, row + 10).ToArgb());
+
+                // A repaint releases what it drew with: 200 repaints leave no window-sized bitmaps behind.
+                long before = Process.GetCurrentProcess().WorkingSet64;
+                for (int i = 0; i < 200; i++)
+                {
+                    paint().Dispose();
+                }
+                Assert.InRange(Process.GetCurrentProcess().WorkingSet64 - before, long.MinValue, 200L * client.Width * client.Height);
             }
         }
 
