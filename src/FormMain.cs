@@ -316,8 +316,9 @@ namespace SlideMax
         private void addPictureToList(string fileName)
         {
             // The extension is looked up as a substring of this list, and the comparison is
-            // case-sensitive.
-            if (".jpg;.jpeg;.gif;.png;.bmp".Contains(Path.GetExtension(fileName)))
+            // case-sensitive. A file with no extension is not a picture.
+            string extension = Path.GetExtension(fileName);
+            if (extension.Length > 0 && ".jpg;.jpeg;.gif;.png;.bmp".Contains(extension))
             {
                 listSlide.Items.Add(fileName);
             }

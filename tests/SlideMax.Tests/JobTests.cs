@@ -55,7 +55,7 @@ namespace SlideMax.Tests
             using (RunningProgram p = new RunningProgram().Start())
             {
                 string[] dropped = { p.Picture("a.png", 4, 4, Color.Red), p.Picture("b.bmp", 4, 4, Color.Blue),
-                    Path.Combine(p.Folder, "notes.txt"), Path.Combine(p.Folder, "c.PNG") };
+                    Path.Combine(p.Folder, "notes.txt"), Path.Combine(p.Folder, "c.PNG"), Path.Combine(p.Folder, "README") };
                 ListBox list = p.Control<ListBox>("listSlide");
                 DataObject data = new DataObject(DataFormats.FileDrop, dropped);
                 DragEventArgs enter = new DragEventArgs(data, 0, 10, 10, DragDropEffects.All, DragDropEffects.None);
