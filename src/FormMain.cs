@@ -527,7 +527,8 @@ namespace SlideMax
             {
                 ListBox lb = (ListBox)sender;
                 Point pt = new Point(e.X, e.Y);
-                lb.IndexFromPoint(pt);
+                // The item under the pointer is selected, so that 削除 removes that item.
+                lb.SelectedIndex = lb.IndexFromPoint(pt);
                 // Show takes screen coordinates, so the click point is converted from list
                 // coordinates.
                 pt = listSlide.PointToScreen(pt);

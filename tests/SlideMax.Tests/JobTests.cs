@@ -139,9 +139,10 @@ namespace SlideMax.Tests
                 p.Click("削除DToolStripMenuItem");
                 Assert.Equal(3, p.Items().Length);
 
+                // The right-click on the second item selects it in place of the first.
                 p.Do(() =>
                 {
-                    list.SelectedIndex = 1;
+                    list.SelectedIndex = 0;
                     Raise(list, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 10, 20, 0));
                 });
                 Assert.True(p.Get(() => p.Control<ContextMenuStrip>("contextMenuForListSlide").Visible));
