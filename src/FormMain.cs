@@ -493,6 +493,8 @@ namespace SlideMax
         private void listSlide_SelectedIndexChanged(object sender, EventArgs e)
         {
             Image i;
+            // The thumbnail shown until now is released once the new one is set.
+            Image shownBefore = pictureThumbnail.Image;
             if ( File.Exists(listSlide.Text) )
             {
                 i = Image.FromFile(listSlide.Text);
@@ -508,6 +510,7 @@ namespace SlideMax
                 g.Dispose();
                 pictureThumbnail.Image = (Image)bmp;
             }
+            shownBefore.Dispose();
         }
 
         private void 削除DToolStripMenuItem_Click(object sender, EventArgs e)
