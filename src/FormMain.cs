@@ -74,12 +74,8 @@ namespace SlideMax
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
             string[] lastlist = getSlidePictureList();
-            // An empty list returns null and nothing is written, so the list saved on an earlier
-            // run stays and is loaded again next time.
-            if (lastlist != null)
-            {
-                saveLastSlideListFromListBox(lastlist, iniFile);
-            }
+            // An empty list returns null, and the saved list is then removed with nothing written.
+            saveLastSlideListFromListBox(lastlist, iniFile);
             iniFile["SlideTimer", "sec"] = slideChangeTimerSecond.ToString();
 
             saveWndSize(Size, iniFile);
