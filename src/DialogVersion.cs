@@ -188,6 +188,7 @@ namespace SlideMax
             Pen lineMyPen = new Pen(Color.Black, 1);
             myGraphics.DrawLine(lineMyPen , 70, 60, 300, 60);
             lineMyPen.Dispose();
+            myGraphics.Dispose();
         }
     }
 }
