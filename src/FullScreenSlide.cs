@@ -72,7 +72,7 @@ namespace SlideMax
             SlideChangerMethod changerMethod, object methodParam)
         {
             // デフォルトでフォーム上にあるコントロールを不可視化
-            if (null != this.defaultShowedCtrls)
+            if (null != this.defaultShowedCtrls && null != this.picureBoxHide)
             {
                 foreach (Control cntrl in defaultShowedCtrls)
                 {
@@ -82,7 +82,7 @@ namespace SlideMax
             else
             {
                 // Nothing has been changed yet at this point, so regestDefaultFromList must run
-                // before any slideshow can start.
+                // and a picture box must be given before any slideshow can start.
                 return false;
             }
 
