@@ -125,6 +125,8 @@ namespace SlideMax
 
             // スライドショーの駆動終了
             timer.Change(-1, -1);
+            // Each show makes its own timer, so this one is released here.
+            timer.Dispose();
 
             // デフォルトでフォーム上にあり不可視状態となった
             // コントロールすべてを可視化
