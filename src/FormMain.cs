@@ -493,7 +493,15 @@ namespace SlideMax
             Image shownBefore = pictureThumbnail.Image;
             if ( File.Exists(listSlide.Text) )
             {
-                i = Image.FromFile(listSlide.Text);
+                try
+                {
+                    i = Image.FromFile(listSlide.Text);
+                }
+                catch (System.OutOfMemoryException)
+                {
+                    // GDI+ throws this for a file it cannot read as an image; no thumbnail is shown.
+                    i = null;
+                }
                 pictureThumbnail.Image = i;
             }
             else
@@ -506,7 +514,10 @@ namespace SlideMax
                 g.Dispose();
                 pictureThumbnail.Image = (Image)bmp;
             }
-            shownBefore.Dispose();
+            if (shownBefore != null)
+            {
+                shownBefore.Dispose();
+            }
         }
 
         private void 削除DToolStripMenuItem_Click(object sender, EventArgs e)

@@ -106,8 +106,9 @@ namespace SlideMax.Tests
         {
             using (RunningProgram p = new RunningProgram())
             {
-                string a = p.Picture("a.png", 40, 30, Color.Red), b = p.Picture("b.png", 40, 30, Color.Lime);
-                p.Start(List(a, b));
+                string a = p.Picture("a.png", 40, 30, Color.Red), b = p.Picture("b.png", 40, 30, Color.Lime), bad = Path.Combine(p.Folder, "bad.png");
+                File.WriteAllText(bad, "not a picture");
+                p.Start(List(a, b, bad));
                 ListBox list = p.Control<ListBox>("listSlide");
                 PictureBox thumbnail = p.Control<PictureBox>("pictureThumbnail");
 
@@ -123,6 +124,12 @@ namespace SlideMax.Tests
                 // The question icon at the top, NOT FOUND in blue below it.
                 Assert.True(Any(shown, new Rectangle(0, 0, 32, 32), pixel => pixel.A > 0));
                 Assert.True(Any(shown, new Rectangle(0, 32, shown.Width, 16), pixel => pixel.A > 0 && pixel.B > pixel.R + 100));
+
+                // A file that is not a readable picture shows no thumbnail, and the next selection one again.
+                p.Do(() => list.SelectedIndex = 2);
+                Assert.Null(p.Get(() => thumbnail.Image));
+                p.Do(() => list.SelectedIndex = 0);
+                Assert.Equal(new Size(40, 30), p.Get(() => thumbnail.Image.Size));
             }
         }
 
