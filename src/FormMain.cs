@@ -10,11 +10,11 @@ namespace SlideMax
     public partial class FormMain : Form
     {
         private const int DEFAULT_WIDTH = 480;
-        private const int DEFAULT_HIEGHT = 360;
+        private const int DEFAULT_HEIGHT = 360;
 
         private const int BUTTON_WIDTH = 120;
-        private const int BUTTON_HIEGHT = 32;
-        private const int BUTTON_AREA= BUTTON_HIEGHT*3;
+        private const int BUTTON_HEIGHT = 32;
+        private const int BUTTON_AREA= BUTTON_HEIGHT*3;
         private const int BUTTON_UPPER_MARGIN = 16;
 
         private SlideListProvider slideProvider;
@@ -61,8 +61,8 @@ namespace SlideMax
             // 96-pixel thumbnail size. An offset of 32 then centres a 32-pixel icon in it.
             Graphics g = Graphics.FromImage(bmp);
             g.DrawIcon(LoadIcon.getMyAppIcon(), 
-			BUTTON_HIEGHT,
-			BUTTON_HIEGHT
+			BUTTON_HEIGHT,
+			BUTTON_HEIGHT
 			);
             g.Dispose();
             pictureThumbnail.Image = (Image)bmp;
@@ -155,7 +155,7 @@ namespace SlideMax
         }
 
         /// <summary>
-        /// DEFAULT_WIDTH and DEFAULT_HIEGHT are passed to parse as the fallback values for the
+        /// DEFAULT_WIDTH and DEFAULT_HEIGHT are passed to parse as the fallback values for the
         /// saved size.
         /// </summary>
         private static Size loadWndSize(OptionIni iniFile)
@@ -163,7 +163,7 @@ namespace SlideMax
             return new Size()
             {
                 Width = OptionIni.parse(iniFile["AppSize", "width"], DEFAULT_WIDTH),
-                Height = OptionIni.parse(iniFile["AppSize", "height"], DEFAULT_HIEGHT)
+                Height = OptionIni.parse(iniFile["AppSize", "height"], DEFAULT_HEIGHT)
             };
         }
         private static void saveWndSize(Size wndSize, OptionIni iniFile)
@@ -192,7 +192,7 @@ namespace SlideMax
                 // The button is centred on three quarters of the width: 60 is half of
                 // BUTTON_WIDTH. With a 464-pixel width, 464/4*3 = 348 and 348 - 60 = 288. Its top
                 // sits BUTTON_UPPER_MARGIN below the top of the 96-pixel bottom strip.
-                buttonStart.SetBounds(ClientSize.Width / 4 * 3 - 60, ClientSize.Height - BUTTON_AREA + BUTTON_UPPER_MARGIN, BUTTON_WIDTH, BUTTON_HIEGHT);
+                buttonStart.SetBounds(ClientSize.Width / 4 * 3 - 60, ClientSize.Height - BUTTON_AREA + BUTTON_UPPER_MARGIN, BUTTON_WIDTH, BUTTON_HEIGHT);
                 int menuStripHeight = menuStrip1.Height;
                 // The list takes everything between the menu and the bottom strip. With a
                 // 322-pixel client height and a 26-pixel menu, that is 322 - 26 - 96 = 200.

@@ -38,7 +38,7 @@ namespace SlideMax {
 		/// <summary>
 		/// アプリケーションのウィンドウ縦幅キー名
 		/// </summary>
-		public const string KEY_HIGHT = "height";
+		public const string KEY_HEIGHT = "height";
 
 		/// <summary>
 		/// スライドの秒数を保持するセクション名
