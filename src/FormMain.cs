@@ -20,7 +20,7 @@ namespace SlideMax
         private SlideListProvider slideProvider;
         private FullScreenSlide slideDisplay;
         private OptionIni iniFile;
-        private bool isOrderRndom;
+        private bool isOrderRandom;
 
         private System.Random rnd = new System.Random();
         private int slideChangeTimerSecond = 5;
@@ -90,7 +90,7 @@ namespace SlideMax
             {
                 slideChangeTimerSecond = sec;
             }
-            isOrderRndom = iniFile.isOrderRandom;
+            isOrderRandom = iniFile.isOrderRandom;
         }
 
         /// <summary>
@@ -374,7 +374,7 @@ namespace SlideMax
             {
                 // The order is fixed when the show starts, so an order changed in the options
                 // applies from the next start.
-                if (isOrderRndom)
+                if (isOrderRandom)
                 {
                     slideProvider = new SlideListProvider(getSlidePictureList(), new SlideListStrategyIsRandom() );
                 }

@@ -40,7 +40,7 @@ namespace SlideMax.Tests
                 // A saved picture that is gone is left out.
                 Assert.Equal(new[] { a, b }, p.Items());
                 Assert.Equal(7, p.Control<int>("slideChangeTimerSecond"));
-                Assert.True(p.Control<bool>("isOrderRndom"));
+                Assert.True(p.Control<bool>("isOrderRandom"));
                 Assert.Equal(new Size(600, 400), p.Get(() => p.Form.Size));
                 // The program's icon stands in the middle of the thumbnail box.
                 Bitmap thumbnail = p.Get(() => (Bitmap)p.Control<PictureBox>("pictureThumbnail").Image);
