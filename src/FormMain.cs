@@ -38,7 +38,7 @@ namespace SlideMax
             // フルスキリーンの初期化
             Control[] controlList = { buttonStart, listSlide, pictureThumbnail };
             slideDisplay = new FullScreenSlide(this, pictureSlide);
-            slideDisplay.regestDefaultFromList(controlList);
+            slideDisplay.registerDefaultFromList(controlList);
 
             // onFormがセットされる前に呼ばれており、ここで整形する
             Form1_Resize(sender, e);

@@ -13,7 +13,7 @@ namespace SlideMax
         private Control[] defaultShowedCtrls;
 
         // スライド表示用のピクチャーボックス
-        private PictureBox picureBoxHide;
+        private PictureBox pictureBoxSlide;
 
         // 処理対象のフォームオブジェクト
         private Form baseWnd;
@@ -37,13 +37,13 @@ namespace SlideMax
         /// 外部から処理対象のウィンドウとスライド画像を描画するコントロールをセット
         /// </summary>
         /// <param name="parentWnd">処理対象ウィンドウ</param>
-        /// <param name="picureBoxSlide">スライド画像を描画する
+        /// <param name="pictureBoxSlide">スライド画像を描画する
         ///                              ピクチャーボックス</param>
-        public FullScreenSlide(Form parentWnd, PictureBox picureBoxSlide)
+        public FullScreenSlide(Form parentWnd, PictureBox pictureBoxSlide)
         {
             // Only the references are stored here. A null picture box is caught later, when
             // enterSlideShow returns false.
-            this.picureBoxHide = picureBoxSlide;
+            this.pictureBoxSlide = pictureBoxSlide;
             this.baseWnd = parentWnd;
         }
 
@@ -52,7 +52,7 @@ namespace SlideMax
         /// デフォルト表示コントロールとしてセットする
         /// </summary>
         /// <param name="formCtrlList">コントロールの配列</param>
-        public void regestDefaultFromList(Control[] formCtrlList)
+        public void registerDefaultFromList(Control[] formCtrlList)
         {
             this.defaultShowedCtrls = formCtrlList;
         }
@@ -72,7 +72,7 @@ namespace SlideMax
             SlideChangerMethod changerMethod, object methodParam)
         {
             // デフォルトでフォーム上にあるコントロールを不可視化
-            if (null != this.defaultShowedCtrls && null != this.picureBoxHide)
+            if (null != this.defaultShowedCtrls && null != this.pictureBoxSlide)
             {
                 foreach (Control cntrl in defaultShowedCtrls)
                 {
@@ -81,16 +81,16 @@ namespace SlideMax
             }
             else
             {
-                // Nothing has been changed yet at this point, so regestDefaultFromList must run
+                // Nothing has been changed yet at this point, so registerDefaultFromList must run
                 // and a picture box must be given before any slideshow can start.
                 return false;
             }
 
             // スライド描画のコントロールのみ可視状態へ
-            if (null != this.picureBoxHide)
+            if (null != this.pictureBoxSlide)
             {
-                this.picureBoxHide.Visible = true;
-                this.picureBoxHide.Invalidate();
+                this.pictureBoxSlide.Visible = true;
+                this.pictureBoxSlide.Invalidate();
             }
             else
             {
@@ -139,9 +139,9 @@ namespace SlideMax
             }
 
             // スライド描画専用のコントロールを不可視化
-            if (null != this.picureBoxHide)
+            if (null != this.pictureBoxSlide)
             {
-                this.picureBoxHide.Visible = false;
+                this.pictureBoxSlide.Visible = false;
             }
 
             // ウィンドウのスタイルをもどす
