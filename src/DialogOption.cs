@@ -22,12 +22,12 @@ namespace SlideMax
         {
             int sec;
             // A failed parse leaves sec at 0, so empty, non-numeric or non-positive input is
-            // stored as 5 seconds.
+            // stored as DEFAULT_CHANGE_SEC (5 seconds).
             int.TryParse(textOpAutoChangingSec.Text, out sec);
             bool isOrderR = checkOpRandom.Checked;
             if (sec <= 0)
             {
-                sec = 5;
+                sec = OptionIni.DEFAULT_CHANGE_SEC;
             }
             iniFile.changingSec = sec ;
             iniFile.isOrderRandom = isOrderR;

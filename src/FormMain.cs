@@ -23,7 +23,7 @@ namespace SlideMax
         private bool isOrderRandom;
 
         private System.Random rnd = new System.Random();
-        private int slideChangeTimerSecond = 5;
+        private int slideChangeTimerSecond = OptionIni.DEFAULT_CHANGE_SEC;
 
         /// <summary>
         /// コンストラクタ
@@ -189,10 +189,10 @@ namespace SlideMax
             }
             if (buttonStart.Visible)
             {
-                // The button is centred on three quarters of the width: 60 is half of
-                // BUTTON_WIDTH. With a 464-pixel width, 464/4*3 = 348 and 348 - 60 = 288. Its top
-                // sits BUTTON_UPPER_MARGIN below the top of the 96-pixel bottom strip.
-                buttonStart.SetBounds(ClientSize.Width / 4 * 3 - 60, ClientSize.Height - BUTTON_AREA + BUTTON_UPPER_MARGIN, BUTTON_WIDTH, BUTTON_HEIGHT);
+                // The button is centred on three quarters of the width. With a 464-pixel width,
+                // 464/4*3 = 348 and 348 - 120/2 = 288. Its top sits BUTTON_UPPER_MARGIN below the
+                // top of the 96-pixel bottom strip.
+                buttonStart.SetBounds(ClientSize.Width / 4 * 3 - BUTTON_WIDTH / 2, ClientSize.Height - BUTTON_AREA + BUTTON_UPPER_MARGIN, BUTTON_WIDTH, BUTTON_HEIGHT);
                 int menuStripHeight = menuStrip1.Height;
                 // The list takes everything between the menu and the bottom strip. With a
                 // 322-pixel client height and a 26-pixel menu, that is 322 - 26 - 96 = 200.

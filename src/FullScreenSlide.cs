@@ -124,7 +124,7 @@ namespace SlideMax
             }
 
             // スライドショーの駆動終了
-            timer.Change(-1, -1);
+            timer.Change(System.Threading.Timeout.Infinite, System.Threading.Timeout.Infinite);
             // Each show makes its own timer, so this one is released here.
             timer.Dispose();
 
