@@ -65,7 +65,7 @@ namespace SlideMax
 			BUTTON_HEIGHT
 			);
             g.Dispose();
-            pictureThumbnail.Image = (Image)bmp;
+            pictureThumbnail.Image = bmp;
         }
 
         /// <summary>
@@ -512,7 +512,7 @@ namespace SlideMax
                 // The text is drawn just below the question icon.
                 g.DrawString("NOT FOUND", Control.DefaultFont, Brushes.Blue, 0,System.Drawing.SystemIcons.Question.Height);
                 g.Dispose();
-                pictureThumbnail.Image = (Image)bmp;
+                pictureThumbnail.Image = bmp;
             }
             if (shownBefore != null)
             {
