@@ -24,13 +24,12 @@ namespace SlideMax
             // A failed parse leaves sec at 0, so empty, non-numeric or non-positive input is
             // stored as DEFAULT_CHANGE_SEC (5 seconds).
             int.TryParse(textOpAutoChangingSec.Text, out sec);
-            bool isOrderR = checkOpRandom.Checked;
             if (sec <= 0)
             {
                 sec = OptionIni.DEFAULT_CHANGE_SEC;
             }
             iniFile.changingSec = sec ;
-            iniFile.isOrderRandom = isOrderR;
+            iniFile.isOrderRandom = checkOpRandom.Checked;
             
             // FormMain reloads the options only when this dialog returns OK.
             DialogResult = DialogResult.OK;

@@ -146,21 +146,18 @@ namespace SlideMax
             Assembly asm = Assembly.GetEntryAssembly();
 
             // 著作権
-            string copyright = "-";
             object[] attribCopyright = asm.GetCustomAttributes(
                 typeof(AssemblyCopyrightAttribute),false);
             if (null != attribCopyright && attribCopyright.Length > 0)
             {
                 // 著作権表示
-                copyright =
+                textCopyright.Text =
                     ((AssemblyCopyrightAttribute)attribCopyright[0]).Copyright;
-                textCopyright.Text = copyright;
             }
 
             // ウィンドウアイコン表示
-            System.Drawing.Icon icon = LoadIcon.getMyAppIcon();
             // PictureBox displays an Image, so the icon is converted to a bitmap.
-            this.pictureBoxAppIcon.Image = icon.ToBitmap();
+            this.pictureBoxAppIcon.Image = LoadIcon.getMyAppIcon().ToBitmap();
         }
 
         /// <summary>

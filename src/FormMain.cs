@@ -73,9 +73,8 @@ namespace SlideMax
         /// </summary>
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
-            string[] lastlist = getSlidePictureList();
             // An empty list returns null, and the saved list is then removed with nothing written.
-            saveLastSlideListFromListBox(lastlist, iniFile);
+            saveLastSlideListFromListBox(getSlidePictureList(), iniFile);
             iniFile["SlideTimer", "sec"] = slideChangeTimerSecond.ToString();
 
             saveWndSize(Size, iniFile);
@@ -376,11 +375,11 @@ namespace SlideMax
                 // applies from the next start.
                 if (isOrderRandom)
                 {
-                    slideProvider = new SlideListProvider(getSlidePictureList(), new SlideListStrategyIsRandom() );
+                    slideProvider = new SlideListProvider(filenameList, new SlideListStrategyIsRandom() );
                 }
                 else
                 {
-                    slideProvider = new SlideListProvider(getSlidePictureList(), new SlideListStrategyIsAscending() );
+                    slideProvider = new SlideListProvider(filenameList, new SlideListStrategyIsAscending() );
                 }
 
                 // スライドショー開始

@@ -135,13 +135,11 @@ namespace SlideMax {
 		/// <returns>指定のセクションとキーの値</returns>
 		public string this[string section, string key] {
 			get {
-				IniFile impl = getImpl();
-				return impl[section, key];
+				return getImpl()[section, key];
 			}
 
 			set {
-				IniFile impl = getImpl();
-				impl[section, key] = value;
+				getImpl()[section, key] = value;
 			}
 		}
 
@@ -150,8 +148,7 @@ namespace SlideMax {
 		/// </summary>
 		/// <param name="section">指定セクション</param>
 		public void removeSection(string section) {
-			IniFile impl = getImpl();
-			impl.removeSection(section);
+			getImpl().removeSection(section);
 		}
 
 		/// <summary>
