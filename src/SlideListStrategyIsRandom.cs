@@ -49,19 +49,19 @@ namespace SlideMax
             return toConnect;
         }
 
-        public int[] forwardPattern(int[] param)
+        public int[] forwardPattern(int[] connectionArray)
         {
-            return this.itsBase.forwardPattern(param);
+            return this.itsBase.forwardPattern(connectionArray);
         }
 
-        public int[] backwardPattern(int[] param)
+        public int[] backwardPattern(int[] connectionArray)
         {
-            return this.itsBase.backwardPattern(param);
+            return this.itsBase.backwardPattern(connectionArray);
         }
 
-        public int[] jumpFarPattern(int[] param1 , int param2)
+        public int[] jumpFarPattern(int[] connectionArray , int jumpParam)
         {
-            return this.itsBase.jumpFarPattern(param1, param2);
+            return this.itsBase.jumpFarPattern(connectionArray, jumpParam);
         }
     }
 }
